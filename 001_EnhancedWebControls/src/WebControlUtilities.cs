@@ -1,8 +1,9 @@
 using System;
 using System.Linq;
+using System.Text;
 using System.Web.UI;
 
-namespace EnhancedWebControlsCSharp
+namespace EnhancedWebControls
 {
     public static class WebControlUtilities
     {
@@ -91,6 +92,29 @@ namespace EnhancedWebControlsCSharp
                 return true;
             else
                 return false;
+        }
+
+        /// <summary>
+        /// Returns the text as a double-quoted JavaScript string literal that stays intact inside
+        /// an HTML attribute and inside a script block.
+        /// </summary>
+        public static string EncodeJsString(string s)
+        {
+            StringBuilder sb = new StringBuilder("\"");
+            foreach (char c in s ?? string.Empty)
+            {
+                switch (c)
+                {
+                    case '\\': sb.Append("\\\\"); break;
+                    case '"': sb.Append("\\\""); break;
+                    case '\'': sb.Append("\\'"); break;
+                    case '\n': sb.Append("\\n"); break;
+                    case '\r': sb.Append("\\r"); break;
+                    case '<': sb.Append("\\x3c"); break;
+                    default: sb.Append(c); break;
+                }
+            }
+            return sb.Append('"').ToString();
         }
     }
 }

@@ -1,0 +1,6 @@
+using System.Web.UI;
+
+[assembly: WebResource("EnhancedWebControls.Resources.LabeledInputDefaultStyleSheet.css", "text/css")]
+[assembly: WebResource("EnhancedWebControls.Resources.NavBarDefaultStyleSheet.css", "text/css")]
+[assembly: WebResource("EnhancedWebControls.Resources.CalendarIcon.png", "image/png")]
+[assembly: WebResource("EnhancedWebControls.ClientScripts.TextBoxBehavior.js", "text/javascript")]
