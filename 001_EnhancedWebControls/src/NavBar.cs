@@ -515,7 +515,7 @@ namespace EnhancedWebControls
                 writer.WriteBeginTag("div");
                 writer.WriteAttribute("id", this.ClientID + "_" + m.MenuTextID + "_button");
                 writer.WriteAttribute("class", buttonCssClass);
-                writer.WriteAttribute("title", buttonCssClass);
+                writer.WriteAttribute("title", m.MenuDescription, true);
                 writer.Write(HtmlTextWriter.TagRightChar);
 
                 writer.WriteEncodedText(m.MenuText);
