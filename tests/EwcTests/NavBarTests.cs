@@ -32,6 +32,7 @@ namespace EwcTests
             s.PostBack(Bar2 + "menuItem_2_3");
             string report = s.Inner("ctl00_ContentPlaceHolder1_lblResults1");
             Assert.Contains("Clicked Item Menu Id: 3<br/>Clicked Item Parent Id: 2<br/>Navigate Url: #EnhancedTextBox", report);
+            Assert.Contains("href=\"#EnhancedTextBox\"", s.Inner(Bar1 + "_menuItem_0_2_dropdown"));
             s.PostBack(Bar2 + "menuItem_0_1");
             report = s.Inner("ctl00_ContentPlaceHolder1_lblResults1");
             Assert.Contains("Clicked Item Menu Id: 1<br/>Clicked Item Parent Id: 1<br/>Navigate Url: #Default.aspx", report);
