@@ -314,6 +314,8 @@ namespace EnhancedWebControls
 
         protected virtual void RenderContainerEnd(HtmlTextWriter writer)
         {
+            if (RenderInTableMode)
+                writer.RenderEndTag();
             writer.RenderEndTag();
         }
 
