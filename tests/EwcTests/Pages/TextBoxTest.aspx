@@ -1,0 +1,23 @@
+<%@ Page Language="C#" %>
+<script runat="server">
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        Quoted.EmptyMessage = "Say \"hi\" & 'bye' <now";
+        Inside.Visible = Request.QueryString["inside"] != null;
+    }
+</script>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title>Text boxes</title></head>
+<body>
+<form id="form1" runat="server">
+    <asp:ScriptManager ID="ScriptManager1" runat="server" />
+    <ewc:EnhancedTextBox ID="Quoted" runat="server" LabelText="Quoted" AutoPostBackMode="OnKeyUp" />
+    <asp:UpdatePanel ID="Panel" runat="server">
+        <ContentTemplate>
+            <ewc:EnhancedTextBox ID="Inside" runat="server" LabelText="Inside" AutoPostBackMode="OnKeyUp" />
+        </ContentTemplate>
+    </asp:UpdatePanel>
+</form>
+</body>
+</html>
