@@ -319,27 +319,7 @@ namespace EnhancedWebControls
 
         protected void RenderRightLabel(HtmlTextWriter writer)
         {
-            switch (FieldAlign)
-            {
-                case FieldAlignment.Center:
-                    _rightLabel.Style.Add("text-align", "center");
-                    _rightLabel.Style.Add("margin-right", "auto");
-                    _rightLabel.Style.Add("margin-left", "auto");
-                    break;
-                case FieldAlignment.Right:
-                    _rightLabel.Style.Add("text-align", "right");
-                    _rightLabel.Style.Add("float", "right");
-                    break;
-                case FieldAlignment.Left:
-                default:
-                    _rightLabel.Style.Add("text-align", "left");
-                    _rightLabel.Style.Add("float", "left");
-                    break;
-            }
-
-            _rightLabel.Text = Text;
-            _rightLabel.CssClass = "EWC__LabelMode";
-            _rightLabel.RenderControl(writer);
+            RenderRightLabel(writer, Text);
         }
 
         protected void RenderRightTextBox(HtmlTextWriter writer, int shrinkWidthBy)

@@ -385,6 +385,31 @@ namespace EnhancedWebControls
             writer.RenderEndTag();
         }
 
+        protected void RenderRightLabel(HtmlTextWriter writer, string text)
+        {
+            switch (FieldAlign)
+            {
+                case FieldAlignment.Center:
+                    _rightLabel.Style.Add("text-align", "center");
+                    _rightLabel.Style.Add("margin-right", "auto");
+                    _rightLabel.Style.Add("margin-left", "auto");
+                    break;
+                case FieldAlignment.Right:
+                    _rightLabel.Style.Add("text-align", "right");
+                    _rightLabel.Style.Add("float", "right");
+                    break;
+                case FieldAlignment.Left:
+                default:
+                    _rightLabel.Style.Add("text-align", "left");
+                    _rightLabel.Style.Add("float", "left");
+                    break;
+            }
+
+            _rightLabel.Text = text;
+            _rightLabel.CssClass = "EWC__LabelMode";
+            _rightLabel.RenderControl(writer);
+        }
+
         protected virtual void RenderLeftLabel(HtmlTextWriter writer)
         {
             if (ErrorMode)

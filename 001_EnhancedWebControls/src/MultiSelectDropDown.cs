@@ -272,9 +272,7 @@ namespace EnhancedWebControls
 
         protected void RenderRightLabel(HtmlTextWriter writer)
         {
-            _rightLabel.Text = HttpUtility.HtmlEncode(SelectedTexts);
-            _rightLabel.CssClass = "EWC__LabelMode";
-            _rightLabel.RenderControl(writer);
+            RenderRightLabel(writer, HttpUtility.HtmlEncode(SelectedTexts));
         }
 
         /// <summary>
