@@ -25,6 +25,10 @@ namespace EwcTests
             Assert.DoesNotContain("EnhancedButtons.aspx", html);
             Assert.DoesNotContain("MessageBoxes.aspx", html);
             Assert.Contains("class=\"EWC__ParentButton\"", s.Tag("ctl00_NavigationBar_menuItem_0_2_button"));
+
+            s.Get("/EnhancedCheckBoxes.aspx");
+            Assert.Contains("class=\"EWC__ParentButtonSelected\"", s.Tag("ctl00_NavigationBar_menuItem_0_2_button"));
+            Assert.Contains("class=\"EWC__NavButton\"", s.Tag("ctl00_NavigationBar_menuItem_0_1"));
         }
 
         [Fact]
