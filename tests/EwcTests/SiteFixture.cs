@@ -20,6 +20,7 @@ namespace EwcTests
     {
         private readonly Process _host;
         public string SiteDir { get; }
+        public string Root { get; }
         public Uri BaseUri { get; }
 
         public SiteFixture()
@@ -27,6 +28,7 @@ namespace EwcTests
             string root = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "EnhancedWebControls.sln")))
                 root = Path.GetDirectoryName(root) ?? throw new InvalidOperationException("solution folder not found");
+            Root = root;
             SiteDir = Path.Combine(Path.GetTempPath(), "ewc-site-" + Guid.NewGuid().ToString("N"));
             Copy(Path.Combine(root, "003_EwcControlTest", "src"), SiteDir);
             Copy(Path.Combine(root, "tests", "EwcTests", "Pages"), SiteDir);

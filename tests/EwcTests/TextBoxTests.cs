@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -59,6 +61,24 @@ namespace EwcTests
             Assert.Contains("ShowEmptyMessage(this," + literal + ",\"EWC__EmptyTextBox\");", WebSession.Attr(tag, "onblur"));
             Assert.Contains("HideEmptyMessage(this," + literal + ",\"EWC__ActiveTextBox\");", WebSession.Attr(tag, "onfocus"));
             Assert.Equal("RaiseOnKeyUpEvent(this," + literal + ",300);", WebSession.Attr(tag, "onkeyup"));
+        }
+
+        [Fact]
+        public void KeyUpPostsOnlyTextThatChanged()
+        {
+            // TextBoxBehavior.js under Node, its timers run at once: Tab into a box that shows the
+            // empty message, typing, then an arrow key.
+            string script = File.ReadAllText(Path.Combine(_site.Root, "001_EnhancedWebControls", "src", "ClientScripts", "TextBoxBehavior.js")) + @"
+                var posts = [], f = { name: 'box', defaultValue: 'msg', value: 'msg' };
+                setTimeout = function (run) { run(); };
+                __doPostBack = function (name) { posts.push(name + '=' + f.value); };
+                HideEmptyMessage(f, 'msg', 'active'); RaiseOnKeyUpEvent(f, 'msg', 300);
+                f.value = 'hi'; RaiseOnKeyUpEvent(f, 'msg', 300); RaiseOnKeyUpEvent(f, 'msg', 300);
+                console.log(posts.join());";
+            var node = Process.Start(new ProcessStartInfo("node", "-") { RedirectStandardInput = true, RedirectStandardOutput = true });
+            node.StandardInput.Write(script);
+            node.StandardInput.Close();
+            Assert.Equal("box=hi", node.StandardOutput.ReadToEnd().Trim());
         }
 
         [Fact]

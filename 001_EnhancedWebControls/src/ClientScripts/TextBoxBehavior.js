@@ -63,7 +63,8 @@ function BlurPhone(field) {
 }
 
 // On keyup in the OnKeyUp AutoPostBackMode: once delayMs pass without another key in the field,
-// posts the field back, unless it holds only the empty message.
+// posts the field back, unless it holds only the empty message or the text last posted (or
+// rendered, the empty message counting as no text), as after Tab, arrow, Shift, Home or End.
 function RaiseOnKeyUpEvent(field, emptyMessage, delayMs) {
     if (field.ewcKeyUpTimer)
         clearTimeout(field.ewcKeyUpTimer);
@@ -71,6 +72,10 @@ function RaiseOnKeyUpEvent(field, emptyMessage, delayMs) {
         field.ewcKeyUpTimer = null;
         if (emptyMessage != null && field.value == emptyMessage)
             return;
+        var posted = field.ewcPostedValue != null ? field.ewcPostedValue : field.defaultValue;
+        if (field.value == (posted == emptyMessage ? "" : posted))
+            return;
+        field.ewcPostedValue = field.value;
         __doPostBack(field.name, "");
     }, delayMs);
 }
