@@ -212,8 +212,8 @@ namespace EnhancedWebControls
             Controls.Add(_rightCheckBox);
 
             _descriptionLabel = new Label();
-            _rightCheckBox.ID = "DescLabel";
-            _rightCheckBox.Text = string.Empty;
+            _descriptionLabel.ID = "DescLabel";
+            _descriptionLabel.Text = string.Empty;
             Controls.Add(_descriptionLabel);
 
             _leftLabel.AssociatedControlID = _rightCheckBox.ID;

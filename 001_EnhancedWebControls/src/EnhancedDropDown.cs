@@ -10,6 +10,7 @@
 
 using System;
 using System.ComponentModel;
+using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
@@ -278,7 +279,7 @@ namespace EnhancedWebControls
 
         protected void RenderRightLabel(HtmlTextWriter writer)
         {
-            RenderRightLabel(writer, SelectedItem != null ? SelectedItem.Text : string.Empty);
+            RenderRightLabel(writer, SelectedItem != null ? HttpUtility.HtmlEncode(SelectedItem.Text) : string.Empty);
         }
 
         protected void RenderRightDropDown(HtmlTextWriter writer)

@@ -319,7 +319,7 @@ namespace EnhancedWebControls
 
         protected void RenderRightLabel(HtmlTextWriter writer)
         {
-            RenderRightLabel(writer, Text);
+            RenderRightLabel(writer, HttpUtility.HtmlEncode(Text));
         }
 
         protected void RenderRightTextBox(HtmlTextWriter writer, int shrinkWidthBy)

@@ -214,6 +214,7 @@ namespace EnhancedWebControls
 
         protected override void RecreateChildControls()
         {
+            ChildControlsCreated = false;
             EnsureChildControls();
         }
 
@@ -323,7 +324,7 @@ namespace EnhancedWebControls
         {
             if (RenderInTableMode)
             {
-                if (FieldWidth.Value > 0)
+                if (LabelWidth.Value > 0)
                     writer.AddAttribute("width", LabelWidth.ToString());
 
                 writer.RenderBeginTag(HtmlTextWriterTag.Td);
@@ -333,7 +334,7 @@ namespace EnhancedWebControls
                 writer.AddStyleAttribute("display", "block");
                 writer.AddStyleAttribute("float", "left");
                 writer.AddStyleAttribute("clear", "none");
-                if (FieldWidth.Value > 0)
+                if (LabelWidth.Value > 0)
                     writer.AddStyleAttribute("width", LabelWidth.ToString());
                 writer.RenderBeginTag(HtmlTextWriterTag.Div);
             }

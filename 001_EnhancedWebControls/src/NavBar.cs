@@ -69,9 +69,9 @@ namespace EnhancedWebControls
             {
                 NavBarClickArgs clickArgs = new NavBarClickArgs();
                 string[] args = e.CommandArgument.ToString().Split(new char[] { ',' });
-                clickArgs.NavigateUrl = args[0];
-                clickArgs.ClickedItemParentID = Convert.ToInt32(args[1]);
-                clickArgs.ClickedItemMenuID = Convert.ToInt32(args[2]);
+                clickArgs.NavigateUrl = string.Join(",", args, 0, args.Length - 2);
+                clickArgs.ClickedItemParentID = Convert.ToInt32(args[args.Length - 2]);
+                clickArgs.ClickedItemMenuID = Convert.ToInt32(args[args.Length - 1]);
                 OnNavBarClicked(clickArgs);
             }
         }
@@ -203,7 +203,7 @@ namespace EnhancedWebControls
                     if (!m.IsParent)
                         AddNavbarLinkAsControl(m);
                     else 
-                        if (GetChildrenItems(m.ParentID).Count() == 0) AddNavbarLinkAsControl(m);
+                        if (GetChildrenItems(m.MenuID).Count() == 0) AddNavbarLinkAsControl(m);
                 }
             }
         }
@@ -484,7 +484,7 @@ namespace EnhancedWebControls
             mouseout.Append("document.getElementById('" + uniqueID + "_dropdown').style.display='none'; ");
 
             if (!DesignMode && WebControlUtilities.IsBrowserIE6orLower(this.Page.Request.Browser))
-                mouseout.Append("document.getElementById('" + this.ClientID + "_iframe').style.display='none'; ");
+                mouseout.Append("document.getElementById('" + this.ClientID + "_iframe').style.visibility='hidden'; ");
 
             return mouseout.ToString();
         }

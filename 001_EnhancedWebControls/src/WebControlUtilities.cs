@@ -35,7 +35,7 @@ namespace EnhancedWebControls
         public static double VersionAsDouble(this System.Web.HttpBrowserCapabilities browser)
         {
             double tmp = 0;
-            double.TryParse(browser.Version, out tmp);
+            double.TryParse(browser.Version, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out tmp);
 
             return tmp;
         }

@@ -313,7 +313,7 @@ namespace EnhancedWebControlsCSharp
 					RightLabel.Style.Add("float", "left");
 					break;
 			}
-			RightLabel.Text = Text;
+			RightLabel.Text = HttpUtility.HtmlEncode(Text);
 			RightLabel.CssClass = LabelModeCssClass;
 	
 			RightLabel.RenderControl(writer);		

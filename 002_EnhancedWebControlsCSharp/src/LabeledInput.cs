@@ -229,6 +229,7 @@ namespace EnhancedWebControlsCSharp
 
         protected override void RecreateChildControls()
         {
+            ChildControlsCreated = false;
             EnsureChildControls();
         }
 
@@ -345,8 +346,8 @@ namespace EnhancedWebControlsCSharp
         {
             if (RenderInTableMode)
             {
-                // Set width only if one is provided for the field
-                if (FieldWidth.Value > 0)
+                // Set width only if one is provided for the label
+                if (LabelWidth.Value > 0)
                     writer.AddAttribute("width", LabelWidth.ToString());
 
                 writer.RenderBeginTag(HtmlTextWriterTag.Td);
@@ -357,8 +358,8 @@ namespace EnhancedWebControlsCSharp
                 writer.AddStyleAttribute("float", "left");
                 writer.AddStyleAttribute("clear", "none");
 
-                // Set width only if one is provided for the field
-                if (FieldWidth.Value > 0)
+                // Set width only if one is provided for the label
+                if (LabelWidth.Value > 0)
                     writer.AddStyleAttribute("width", LabelWidth.ToString());
 
                 writer.RenderBeginTag(HtmlTextWriterTag.Div);

@@ -43,9 +43,9 @@ namespace EnhancedWebControlsCSharp
 			{
 				NavBarClickArgs clickArgs = new NavBarClickArgs();
 				string[] cmdArgs = e.CommandArgument.ToString().Split(',');
-				clickArgs.NavigateUrl = cmdArgs[0];
-				clickArgs.ClickedItemParentID = Convert.ToInt32(cmdArgs[1]);
-				clickArgs.ClickedItemMenuID = Convert.ToInt32(cmdArgs[2]);
+				clickArgs.NavigateUrl = string.Join(",", cmdArgs, 0, cmdArgs.Length - 2);
+				clickArgs.ClickedItemParentID = Convert.ToInt32(cmdArgs[cmdArgs.Length - 2]);
+				clickArgs.ClickedItemMenuID = Convert.ToInt32(cmdArgs[cmdArgs.Length - 1]);
 				OnNavBarClicked(clickArgs);
 			}
 		}
@@ -203,14 +203,14 @@ namespace EnhancedWebControlsCSharp
 		{
 			Controls.Clear();
 
-			// Create parent anchor linkbuttons for top level menu item display (will be hidden from display later on if they have children)
+			// Create anchor linkbuttons for child menu items and for top level menu items that have no children
 			if (this.DataSource.Count() > 0)
 			{
 				foreach (NavBarMenuItem menuItem in DataSource)
 				{
 					if (!menuItem.IsParent)
 						AddNavbarLinkAsControl(menuItem);
-					else if (GetChildrenItems(menuItem.ParentID).Count() == 0)
+					else if (GetChildrenItems(menuItem.MenuID).Count() == 0)
 						AddNavbarLinkAsControl(menuItem);
 				}
 			}
@@ -404,6 +404,7 @@ namespace EnhancedWebControlsCSharp
 
 		protected override void RecreateChildControls()
 		{
+			ChildControlsCreated = false;
 			EnsureChildControls();
 		}
 

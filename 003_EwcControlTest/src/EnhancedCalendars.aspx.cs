@@ -26,7 +26,7 @@ namespace EwcControlTest {
         }
 
         protected void TextChangedHandler(object sender, EventArgs e) {
-            lblResults1.Text = "You picked this date: " + EnhancedCalendar5.Text;
+            lblResults1.Text = "You picked this date: " + HttpUtility.HtmlEncode(EnhancedCalendar5.Text);
             lblResults1.Visible = true;
         }
 

@@ -31,7 +31,7 @@ namespace EwcControlTest
                 EnhancedDropDown1.DataSource = stateList;
                 EnhancedDropDown1.DataTextField = "Name";
                 EnhancedDropDown1.DataValueField = "Abbreviation";
-                EnhancedDropDown3.SetDefaultRow("Select A State...", "0");
+                EnhancedDropDown1.SetDefaultRow("Select A State...", "0");
                 EnhancedDropDown1.DataBind();
                 EnhancedDropDown1.SelectedValue = "NE";
                 EnhancedDropDown1.SelectedValue = "NotFound";

@@ -29,6 +29,8 @@ namespace EwcTests
             s.PostBack(box, new Dictionary<string, string> { [box] = "03/14/2025" });
             Assert.Equal("You picked this date: 03/14/2025", s.Inner(Prefix + "lblResults1"));
             Assert.Equal("03/14/2025", WebSession.Attr(s.Tag(Prefix + "EnhancedCalendar5_RightTextBox"), "value"));
+            s.PostBack(box, new Dictionary<string, string> { [box] = "&lt;b&gt; &" });
+            Assert.Equal("You picked this date: &amp;lt;b&amp;gt; &amp;", s.Inner(Prefix + "lblResults1"));
         }
 
         [Fact]

@@ -10,7 +10,7 @@ namespace EwcTests
         private readonly SiteFixture _site;
         public CheckBoxTests(SiteFixture site) { _site = site; }
 
-        private static string Box(WebSession s, int n) => WebSession.Attr(s.Tag(P + "EnhancedCheckBox" + n + "_DescLabel"), "name");
+        private static string Box(WebSession s, int n) => WebSession.Attr(s.Tag(P + "EnhancedCheckBox" + n + "_RightCheckBox"), "name");
 
         [Fact]
         public void CheckingAnAutoPostBackBoxReportsTrueThenUncheckingReportsFalse()
@@ -23,7 +23,7 @@ namespace EwcTests
             // The handler casts its sender to EnhancedCheckBox, so the inner CheckBox as sender would fail the page.
             s.PostBack(box, new Dictionary<string, string> { [box] = "on" });
             Assert.Equal("Your checkbox is set to:True", s.Inner(P + "lblResults1"));
-            Assert.Matches("\\bchecked\\b", s.Tag(P + "EnhancedCheckBox1_DescLabel"));
+            Assert.Matches("\\bchecked\\b", s.Tag(P + "EnhancedCheckBox1_RightCheckBox"));
             s.PostBack(box, new Dictionary<string, string> { [box] = null });
             Assert.Equal("Your checkbox is set to:False", s.Inner(P + "lblResults1"));
         }
@@ -38,7 +38,7 @@ namespace EwcTests
             Assert.Null(s.Tag(P + "lblResults1"));
             s.PostBack(Box(s, 2));
             Assert.Null(s.Tag(P + "lblResults1"));
-            Assert.Matches("\\bchecked\\b", s.Tag(P + "EnhancedCheckBox2_DescLabel"));
+            Assert.Matches("\\bchecked\\b", s.Tag(P + "EnhancedCheckBox2_RightCheckBox"));
         }
 
         [Fact]
@@ -47,9 +47,9 @@ namespace EwcTests
             var s = _site.NewSession();
             s.Get("/EnhancedCheckBoxes.aspx");
             Assert.Equal("True", s.Inner(P + "EnhancedCheckBox3_RightLabel"));
-            string input = s.Tag(P + "EnhancedCheckBox3_DescLabel");
+            string input = s.Tag(P + "EnhancedCheckBox3_RightCheckBox");
             Assert.Contains("<span style=\"display:none;\">" + input + "</span>", s.Html);
-            Assert.Contains("<span style=\"display:none;\">LabelMode shows the value as text</span>", s.Html);
+            Assert.Contains("<span id=\"" + P + "EnhancedCheckBox3_DescLabel\" style=\"display:none;\">LabelMode shows the value as text</span>", s.Html);
             Assert.DoesNotContain("onfocus", input);
         }
     }

@@ -27,7 +27,7 @@ namespace EwcTests
             Assert.Equal("You Selected: TX - Texas", s.Inner(P + "lblResults1"));
             Assert.Equal(52, Options(s, "EnhancedDropDown3").Count);
             Assert.Matches("selected=\"selected\" value=\"TX\"", s.Inner(P + "EnhancedDropDown3_RightDropDown"));
-            Assert.Equal(51, Options(s, "EnhancedDropDown1").Count);
+            Assert.Equal(52, Options(s, "EnhancedDropDown1").Count);
             Assert.Equal(new[] { "R|Red", "G|Green", "B|Blue" }, Options(s, "EnhancedDropDown5"));
             Assert.Equal("Alabama", s.Inner(P + "EnhancedDropDown2_RightLabel"));
         }
@@ -37,15 +37,18 @@ namespace EwcTests
         {
             var s = _site.NewSession();
             s.Get("/EnhancedDropDowns.aspx");
-            var states = Options(s, "EnhancedDropDown1");
+            var states = Options(s, "EnhancedDropDown4");
             Assert.Equal(51, states.Count);
             Assert.Equal("AL|Alabama", states[0]);
             Assert.Equal("NE", WebSession.FormFields(s.Html)["ctl00$ContentPlaceHolder1$EnhancedDropDown1$RightDropDown"]);
 
-            var withDefault = Options(s, "EnhancedDropDown3");
-            Assert.Equal("0|Select A State...", withDefault[0]);
-            Assert.Single(withDefault, o => o.StartsWith("0|"));
-            Assert.Equal(states, withDefault.Skip(1));
+            foreach (string id in new[] { "EnhancedDropDown1", "EnhancedDropDown3" })
+            {
+                var withDefault = Options(s, id);
+                Assert.Equal("0|Select A State...", withDefault[0]);
+                Assert.Single(withDefault, o => o.StartsWith("0|"));
+                Assert.Equal(states, withDefault.Skip(1));
+            }
         }
 
         [Fact]

@@ -48,7 +48,7 @@ namespace EwcTests
             Assert.Contains("class=\"PopUpPanelContent\"", s.Html);
             s.PostBack("ctl00$ContentPlaceHolder1$LinkButton1");
             Assert.Contains("display:none", s.Tag(panel));
-            string box = WebSession.Attr(s.Tag("ctl00_chkSkinned_DescLabel"), "name");
+            string box = WebSession.Attr(s.Tag("ctl00_chkSkinned_RightCheckBox"), "name");
             s.PostBack(box, new Dictionary<string, string> { [box] = "on" });
             Assert.Contains("display:none", s.Tag(panel));
             s.PostBack("ctl00$ContentPlaceHolder1$LinkButton2");

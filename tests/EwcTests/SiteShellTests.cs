@@ -36,11 +36,11 @@ namespace EwcTests
         {
             var s = _site.NewSession();
             s.Get("/Default.aspx");
-            string box = WebSession.Attr(s.Tag("ctl00_chkSkinned_DescLabel"), "name");
+            string box = WebSession.Attr(s.Tag("ctl00_chkSkinned_RightCheckBox"), "name");
             s.PostBack(box, new Dictionary<string, string> { [box] = "on" });
-            Assert.Matches("\\bchecked\\b", s.Tag("ctl00_chkSkinned_DescLabel"));
+            Assert.Matches("\\bchecked\\b", s.Tag("ctl00_chkSkinned_RightCheckBox"));
             s.PostBack("", null);
-            Assert.Matches("\\bchecked\\b", s.Tag("ctl00_chkSkinned_DescLabel"));
+            Assert.Matches("\\bchecked\\b", s.Tag("ctl00_chkSkinned_RightCheckBox"));
         }
 
         [Fact]

@@ -52,7 +52,7 @@ namespace EwcTests
         }
 
         [Fact]
-        public void ScriptsCarryTheEmptyMessageEscaped()
+        public void ScriptsAndLabelModeCarryTextEscaped()
         {
             var s = _site.NewSession();
             s.Get("/TextBoxTest.aspx");
@@ -61,6 +61,9 @@ namespace EwcTests
             Assert.Contains("ShowEmptyMessage(this," + literal + ",\"EWC__EmptyTextBox\");", WebSession.Attr(tag, "onblur"));
             Assert.Contains("HideEmptyMessage(this," + literal + ",\"EWC__ActiveTextBox\");", WebSession.Attr(tag, "onfocus"));
             Assert.Equal("RaiseOnKeyUpEvent(this," + literal + ",300);", WebSession.Attr(tag, "onkeyup"));
+
+            s.PostBack(null, new Dictionary<string, string> { ["Quoted$RightTextBox"] = "", ["Shown$RightTextBox"] = "&lt;b&gt; &" });
+            Assert.Equal("&amp;lt;b&amp;gt; &amp;", s.Inner("Shown_RightLabel"));
         }
 
         [Fact]
@@ -96,7 +99,7 @@ namespace EwcTests
             var s = _site.NewSession();
             s.Get("/EnhancedTextBoxes.aspx");
             Assert.Contains("class=\"EWC__LabeledInput\"", s.Tag(P + "EnhancedTextBox1"));
-            string box = WebSession.Attr(s.Tag("ctl00_chkSkinned_DescLabel"), "name");
+            string box = WebSession.Attr(s.Tag("ctl00_chkSkinned_RightCheckBox"), "name");
             s.PostBack(box, new Dictionary<string, string> { [box] = "on" });
             foreach (string id in new[] { "EnhancedTextBox1", "EnhancedTextBox4", "EnhancedTextBox8", "txtTestBox1", "txtTestBox2" })
                 Assert.Contains("class=\"MySkin\"", s.Tag(P + id));

@@ -4,6 +4,7 @@
     {
         Quoted.EmptyMessage = "Say \"hi\" & 'bye' <now";
         Inside.Visible = Request.QueryString["inside"] != null;
+        Shown.LabelMode = IsPostBack;
     }
 </script>
 <!DOCTYPE html>
@@ -13,6 +14,7 @@
 <form id="form1" runat="server">
     <asp:ScriptManager ID="ScriptManager1" runat="server" />
     <ewc:EnhancedTextBox ID="Quoted" runat="server" LabelText="Quoted" AutoPostBackMode="OnKeyUp" />
+    <ewc:EnhancedTextBox ID="Shown" runat="server" LabelText="Shown as a label once posted" />
     <asp:UpdatePanel ID="Panel" runat="server">
         <ContentTemplate>
             <ewc:EnhancedTextBox ID="Inside" runat="server" LabelText="Inside" AutoPostBackMode="OnKeyUp" />
