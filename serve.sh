@@ -7,9 +7,9 @@ set -uo pipefail
 root=$(cd "$(dirname "$0")" && pwd)
 port=${EWC_PORT:-8080}
 fcgi=${EWC_FCGI_PORT:-$((port + 1))}
-site=$(cd "${EWC_SITE_DIR:-$root/003_EwcControlTest/src}" && pwd)
+site=$(cd "${EWC_SITE_DIR:-$root/EwcControlTest/src}" && pwd)
 if [ -z "${EWC_NO_BUILD:-}" ]; then
-  dotnet build "$root/003_EwcControlTest/EwcControlTest.csproj" -nologo -v q || exit 1
+  dotnet build "$root/EwcControlTest/EwcControlTest.csproj" -nologo -v q || exit 1
 fi
 tmp=$(mktemp -d)
 chmod 755 "$tmp"   # nginx workers write request bodies here

@@ -30,7 +30,7 @@ namespace EwcTests
                 root = Path.GetDirectoryName(root) ?? throw new InvalidOperationException("solution folder not found");
             Root = root;
             SiteDir = Path.Combine(Path.GetTempPath(), "ewc-site-" + Guid.NewGuid().ToString("N"));
-            Copy(Path.Combine(root, "003_EwcControlTest", "src"), SiteDir);
+            Copy(Path.Combine(root, "EwcControlTest", "src"), SiteDir);
             Copy(Path.Combine(root, "tests", "EwcTests", "Pages"), SiteDir);
 
             int port = FreePort(), fcgi = FreePort();

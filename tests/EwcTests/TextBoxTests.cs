@@ -71,7 +71,7 @@ namespace EwcTests
         {
             // TextBoxBehavior.js under Node, its timers run at once: Tab into a box that shows the
             // empty message, typing, then an arrow key.
-            string script = File.ReadAllText(Path.Combine(_site.Root, "001_EnhancedWebControls", "src", "ClientScripts", "TextBoxBehavior.js")) + @"
+            string script = File.ReadAllText(Path.Combine(_site.Root, "EnhancedWebControls", "src", "ClientScripts", "TextBoxBehavior.js")) + @"
                 var posts = [], f = { name: 'box', defaultValue: 'msg', value: 'msg' };
                 setTimeout = function (run) { run(); };
                 __doPostBack = function (name) { posts.push(name + '=' + f.value); };
