@@ -21,20 +21,20 @@ namespace EnhancedWebControls
     public class NavBarMenuItem
     {
         #region Private Class Properties
-        private int _uniqueID;
+        private int _menuID;
         private int _parentID;
         private string _menuText;
         private string _menuDescription;
         private string _navigateURL;
-        private bool _dontShow;
+        private bool _hideInMenu;
         private bool _openInNewWindow;
         #endregion
 
         #region Public Class Properties
         public int MenuID
         {
-            set { _uniqueID = value; }
-            get { return _uniqueID; }
+            set { _menuID = value; }
+            get { return _menuID; }
         }
 
         public int ParentID
@@ -63,8 +63,8 @@ namespace EnhancedWebControls
 
         public bool HideInMenu
         {
-            set { _dontShow = value;  }
-            get { return _dontShow; }
+            set { _hideInMenu = value;  }
+            get { return _hideInMenu; }
         }
 
         public bool OpenInNewWindow
@@ -77,7 +77,7 @@ namespace EnhancedWebControls
         {
             // A ParentID of 0 or a negative value marks a top-level entry. For example, ParentID 0
             // gives true and ParentID 4 gives false.
-            get { return this.ParentID <= 0 ? true : false; }
+            get { return this.ParentID <= 0; }
         }
         protected internal string MenuTextID
         {

@@ -34,10 +34,10 @@ namespace EnhancedWebControls
         /// <returns>Version Number as a Double, 0 if Parsing Fails</returns>
         public static double VersionAsDouble(this System.Web.HttpBrowserCapabilities browser)
         {
-            double tmp = 0;
-            double.TryParse(browser.Version, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out tmp);
+            double version = 0;
+            double.TryParse(browser.Version, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out version);
 
-            return tmp;
+            return version;
         }
 
         /// <summary>
