@@ -21,7 +21,7 @@ namespace EnhancedWebControls
         public EnhancedTextBox()
 		{
 			DelayMsOnKeyUp = 300;
-            TextAreaHeight = new Unit(100, UnitType.Pixel);
+            TextAreaHeight = new Unit(LabeledInputDefaultStyles.DefaultTextAreaHeight, UnitType.Pixel);
 		}
 
 		#endregion

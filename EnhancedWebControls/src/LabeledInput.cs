@@ -171,8 +171,8 @@ namespace EnhancedWebControls
             this.TableModeRowHeight = new Unit(22, UnitType.Pixel);
 
             // set defaults
-            this.LabelWidth = new Unit(100, UnitType.Pixel);
-            this.FieldWidth = new Unit(180, UnitType.Pixel);
+            this.LabelWidth = new Unit(LabeledInputDefaultStyles.DefaultLabelWidth, UnitType.Pixel);
+            this.FieldWidth = new Unit(LabeledInputDefaultStyles.DefaultFieldWidth, UnitType.Pixel);
         }
 
         #region OnInit
