@@ -615,14 +615,12 @@ namespace EnhancedWebControls
         /// </summary>
         protected List<NavBarMenuItem> GetDesignTimeDataSource()
         {
-            List<NavBarMenuItem> listDesignTimeDataSource =
-            new List<NavBarMenuItem>{
+            return new List<NavBarMenuItem>{
 				new NavBarMenuItem() {MenuID=1, ParentID=0, MenuText="MenuItem 1", MenuDescription="MenuItemDescription", NavigateUrl="#",HideInMenu=false,OpenInNewWindow=false},
 				new NavBarMenuItem() {MenuID=2, ParentID=0, MenuText="MenuItem 2", MenuDescription="MenuItemDescription", NavigateUrl="#",HideInMenu=false,OpenInNewWindow=false},
 				new NavBarMenuItem() {MenuID=3, ParentID=0, MenuText="MenuItem 3", MenuDescription="MenuItemDescription", NavigateUrl="#",HideInMenu=false,OpenInNewWindow=false},
 				new NavBarMenuItem() {MenuID=4, ParentID=3, MenuText="MenuItem 3", MenuDescription="MenuItemDescription", NavigateUrl="#",HideInMenu=false,OpenInNewWindow=false},
 				new NavBarMenuItem() {MenuID=5, ParentID=3, MenuText="MenuItem 3", MenuDescription="MenuItemDescription", NavigateUrl="#",HideInMenu=false,OpenInNewWindow=false}};
-            return listDesignTimeDataSource;
         }
 
         #endregion

@@ -29,11 +29,11 @@ namespace EnhancedWebControlsCSharp
 		{
 			add
 			{
-				this.m_navBarClicked = (NavBarClickedEventHandler)Delegate.Combine(this.m_navBarClicked, value);
+				this.m_navBarClicked += value;
 			}
 			remove
 			{
-				this.m_navBarClicked = (NavBarClickedEventHandler)Delegate.Remove(this.m_navBarClicked, value);
+				this.m_navBarClicked -= value;
 			}
 		}
 
